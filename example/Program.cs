@@ -24,9 +24,9 @@ static string State()
     GameObject[] trail = Pooler.pooler.cubes.Where(c => c.activeInHierarchy).ToArray();
     Manager m = Manager.m;
     return $"player {player.position} {player.rotation.eulerAngles.y}; trail {trail.Length} {trail.LastOrDefault()?.transform.position}"
-        + $"; tile {GameObject.Find("Tile").transform.position}; crown on {crown.parent?.name} {crown.localPosition} {crown.localScale}; camera {camera.position}"
+        + $"; tile {GameObject.Find("Tile").transform.position}; crown on {crown.parent?.name ?? "-"} {crown.localPosition} {crown.localScale}; camera {camera.position}"
         + $"; win sound {player.GetComponent<AudioSource>().isPlaying}, music {camera.GetComponent<AudioSource>().enabled}"
-        + $"; game over {m.isGameOver} {m.gameOverUI.activeInHierarchy}; level complete {m.isLevelComplete} {m.levelCompleteUI.activeInHierarchy}";
+        + $"; game over {m.isGameOver} UI {m.gameOverUI.activeInHierarchy}; level complete {m.isLevelComplete} UI {m.levelCompleteUI.activeInHierarchy}";
 }
 
 // Unity's part: a level's scene and its frames.
@@ -88,7 +88,7 @@ public static class Level
         }
     }
 
-    // The ConstantForce moves the player, then Update and FixedUpdate to every script:
+    // ConstantForce moves the player, then Update and FixedUpdate:
     public static void Frame(bool mouseButton0Down)
     {
         Input.mouseButton0Down = mouseButton0Down;

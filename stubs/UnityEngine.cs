@@ -15,7 +15,7 @@ public class Object
 
     public virtual string name { get; set; }
 
-    // A destroyed object, or a component of a destroyed GameObject, is null and false:
+    // Destroyed, or on a destroyed GameObject: null and false:
     public static implicit operator bool(Object o) => o is not null && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
 
     public static bool operator ==(Object a, Object b) => a is null || b is null ? !a && !b : ReferenceEquals(a, b);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One class, since the game keeps static state:
+// One class: the game's state is static:
 public class GameTests
 {
     // Load a level, then the console's commands:
