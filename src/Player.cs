@@ -140,52 +140,27 @@ public class Player : MonoBehaviour
             switch (Manager.m.currentLevel)
             {
                 case 1:
-                    Vector3 pos = other.transform.position;
-                    pos.x = 0;
-                    pos.y = 0.5f;
-                    pos.z = 0;
-
-                    other.transform.localPosition = pos;
+                    other.transform.localPosition = new Vector3(0, 0.5f, 0);
                     other.transform.localEulerAngles = new Vector3(90, 0, 0);
                     other.transform.localScale = new Vector3(550, 550, 550);
                     break;
                 case 2:
-                    Vector3 pos1 = other.transform.position;
-                    pos1.x = 0;
-                    pos1.y = 0.5f;
-                    pos1.z = 0;
-
-                    other.transform.localPosition = pos1;
+                    other.transform.localPosition = new Vector3(0, 0.5f, 0);
                     other.transform.localEulerAngles = new Vector3(90, 0, 0);
                     other.transform.localScale = new Vector3(650, 650, 650);
                     break;
                 case 3:
-                    Vector3 pos2 = other.transform.position;
-                    pos2.x = 0;
-                    pos2.y = 0.5f;
-                    pos2.z = 0;
-
-                    other.transform.localPosition = pos2;
+                    other.transform.localPosition = new Vector3(0, 0.5f, 0);
                     other.transform.localEulerAngles = new Vector3(90, 0, 0);
                     other.transform.localScale = new Vector3(550, 550, 550);
                     break;
                 case 4:
-                    Vector3 pos3 = other.transform.position;
-                    pos3.x = -0.03f;
-                    pos3.y = 0.53f;
-                    pos3.z = 0.03f;
-
-                    other.transform.localPosition = pos3;
+                    other.transform.localPosition = new Vector3(-0.03f, 0.53f, 0.03f);
                     other.transform.localEulerAngles = new Vector3(90, 0, 0);
                     other.transform.localScale = new Vector3(550, 550, 550);
                     break;
                 case 5:
-                    Vector3 pos4 = other.transform.position;
-                    pos4.x = 0.003f;
-                    pos4.y = 0.44f;
-                    pos4.z = -0.09f;
-
-                    other.transform.localPosition = pos4;
+                    other.transform.localPosition = new Vector3(0.003f, 0.44f, -0.09f);
                     other.transform.localEulerAngles = new Vector3(90, 0, 0);
                     other.transform.localScale = new Vector3(550, 550, 550);
                     break;
